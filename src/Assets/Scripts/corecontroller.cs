@@ -71,10 +71,10 @@ public bool sirenAudio = false;
 				return;
 			}
 			int randomRod = Random.Range(0,20);
-			Debug.Log(randomRod+" is now broken");
 			while(broken[randomRod]==true){
 				randomRod = Random.Range(0,20);
 			}		
+			Debug.Log(randomRod+" is now broken");
 			broken[randomRod] = true;
 	}
 	
