@@ -22,21 +22,17 @@ public class GameTests {
 		return output.ToString();
 	}
 
-	static int Count(bool[] flags) {
-		return flags.Count(f => f);
-	}
-
 	[Fact]
 	public void RodsRiseFromTenSecondsOneEveryTen() {
 		Play("wait 9.9");
-		Assert.Equal(0, Count(core.up));
+		Assert.Equal(0, core.up.Count(f => f));
 		Play("wait 1.6");
 		Transform rod = core.rods[Array.IndexOf(core.up, true)].transform;
 		Assert.InRange(rod.position.y, 4.76f, 8.49f);
 		Play("wait 1.5");
 		Assert.Equal(8.5f, rod.position.y);
 		Play("wait 7");
-		Assert.Equal(2, Count(core.up));
+		Assert.Equal(2, core.up.Count(f => f));
 	}
 
 	[Fact]
@@ -69,17 +65,17 @@ public class GameTests {
 	[Fact]
 	public void ButtonsBreakFromSixtySecondsOneEveryTwenty() {
 		Play("wait 59.9");
-		Assert.Equal(0, Count(core.broken));
+		Assert.Equal(0, core.broken.Count(f => f));
 		Play("wait 20");
-		Assert.Equal(1, Count(core.broken));
+		Assert.Equal(1, core.broken.Count(f => f));
 		Assert.Equal(19, Play("wait 360.2").Split('\n').Where(l => l.EndsWith("broken")).Distinct().Count());
 	}
 
 	[Fact]
 	public void MeltdownCopiesExplosionsAtTheCoreAndEveryRod() {
-		Play("wait 204.6");
+		Play("wait 200.1", "click button1", "wait 14.4");
 		GameObject[] copies = Engine.objects.Where(o => o.name == "explosion").ToArray();
-		Assert.Equal(1 + 3 * 21, copies.Length);
+		Assert.Equal(1 + 8 * 21, copies.Length);
 		Assert.All(core.rods, r => Assert.Contains(copies, c => c.transform.position.Equals(r.transform.position)));
 	}
 
@@ -94,7 +90,7 @@ public class GameTests {
 		Assert.DoesNotContain("MessageEgg", output);
 		Assert.False(core.shutdown);
 		Assert.Contains("MessageEgg", Play("click easteregg", "click theend", "wait 20"));
-		Assert.Equal(0, Count(core.up));
+		Assert.Equal(0, core.up.Count(f => f));
 	}
 
 	[Fact]

@@ -14,6 +14,7 @@ public AudioClip background;
 
 public AudioSource audioSource;
 public bool sirenAudio = false;
+public bool exploding = false;
 
 
   public Alarm_Rotate rot;
@@ -107,8 +108,9 @@ public bool sirenAudio = false;
 					sirenAudio = !sirenAudio;
 				}
 			}
-			if(rodCount>=rods.Length){
+			if(rodCount>=rods.Length && !exploding){
 				Debug.Log("BOOM!!!!!!!!!");
+				exploding = true;
 //repeatedly instaniate explosions
 				InvokeRepeating("explode",.5f,2);
 			}
