@@ -28,13 +28,11 @@ void Update () {
  
 		 
 RaycastHit hit;
-hit = new RaycastHit();
 Vector3 fwd = transform.TransformDirection(Vector3.forward);
 Debug.DrawRay(transform.position, fwd * distance, Color.green);
 
 
-GameObject _core = GameObject.FindGameObjectWithTag("core");
-	corecontroller core = (corecontroller)_core.GetComponent("corecontroller");	
+	corecontroller core = (corecontroller)GameObject.FindGameObjectWithTag("core").GetComponent("corecontroller");	
 
 		 if (Input.GetMouseButtonDown(lmb) || Input.GetKeyDown(KeyCode.F))
         {
