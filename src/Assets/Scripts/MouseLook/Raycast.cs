@@ -82,10 +82,10 @@ Debug.DrawRay(transform.position, fwd * distance, Color.green);
 									print("buttonPressed");
 									hit.transform.animation.Play("buttonPress");
 									
-									Debug.Log(hit.transform.tag.Split(char.Parse("n"))[1]);
+									Debug.Log(hit.transform.tag.Split('n')[1]);
 									
 									
-									string buttonTag =hit.transform.tag.Split(char.Parse("n"))[1];
+									string buttonTag =hit.transform.tag.Split('n')[1];
 					
 									if(buttonTag =="1"){
 										core.downRod(5);
