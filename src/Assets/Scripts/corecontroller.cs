@@ -54,10 +54,10 @@ public bool exploding = false;
 		if(System.Array.IndexOf(up, false) < 0){
 			return;
 		}
-		int randomRod = Random.Range(0,20); //0-19);
+		int randomRod = Random.Range(0,up.Length); //0-19);
 		while(up[randomRod]==true){
 			
-			randomRod = Random.Range(0,20); //0-19);
+			randomRod = Random.Range(0,up.Length); //0-19);
 		}
 		print(" "+randomRod);
 		if(up[randomRod]==false && !shutdown){
@@ -71,9 +71,9 @@ public bool exploding = false;
 			if(System.Array.IndexOf(broken, false) < 0){
 				return;
 			}
-			int randomRod = Random.Range(0,20);
+			int randomRod = Random.Range(0,broken.Length);
 			while(broken[randomRod]==true){
-				randomRod = Random.Range(0,20);
+				randomRod = Random.Range(0,broken.Length);
 			}		
 			Debug.Log(randomRod+" is now broken");
 			broken[randomRod] = true;
